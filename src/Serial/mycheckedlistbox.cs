@@ -1,0 +1,33 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace serial
+{
+    class myCheckedListBox : CheckedListBox
+    {
+        public myCheckedListBox() { }
+
+        /// <summary>
+        /// -1 matches no item, so nothing is highlighted until set.
+        /// </summary>
+        public int myindex = -1;
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            // Rebuilds the event args with swapped colours so the base CheckedListBox still draws
+            // the checkbox and text; only the matching index gets blue-on-light-green.
+            DrawItemEventArgs j = new DrawItemEventArgs(e.Graphics
+            , e.Font
+            , new Rectangle(e.Bounds.Location, e.Bounds.Size)
+            , e.Index
+            , e.State
+            , myindex == e.Index? Color.Blue : e.ForeColor
+            , myindex == e.Index? Color.LightGreen : SystemColors.Window);
+
+            base.OnDrawItem(j);
+        }
+
+
+    }
+}
