@@ -335,6 +335,8 @@ namespace serial
                 // Parsing "1.5" with Convert.ToInt32 throws. Only "1" and "2" map to StopBits
                 // values here.
                 ComDevice.StopBits = (StopBits)Convert.ToInt32(drpStopBits.SelectedItem.ToString());
+                // The flow list order matches the Handshake enum values 0-2.
+                ComDevice.Handshake = (Handshake)drpFlow.SelectedIndex;
                 // A handler is attached on every open and never detached, so after repeated opens
                 // each received chunk may be handled more than once.
                 ComDevice.DataReceived += new SerialDataReceivedEventHandler(SerialDataRecv);
@@ -369,11 +371,10 @@ namespace serial
             {
                 m_bShouldStop = true;
 
-                // This waits for the download thread to leave the Running state. When SerialClose
-                // is called from that thread itself through DownLoadDone, the state is Running, so
-                // the loop would not end. Stopping relies on m_bShouldStop being polled by recv
-                // and the thread loop.
-                while (m_threadMonitor.ThreadState == ThreadState.Running)
+                // This waits for the download thread to leave the Running state, unless that thread
+                // itself calls SerialClose through DownLoadDone. Stopping relies on m_bShouldStop
+                // being polled by recv and the thread loop.
+                while (Thread.CurrentThread != m_threadMonitor && m_threadMonitor.ThreadState == ThreadState.Running)
                 {
                     Thread.Sleep(100);
                 }
@@ -1117,8 +1118,14 @@ namespace serial
             int iLen = (buf[0] - '0') * 10 + (buf[1] - '0');
             if (iLen != (Len - 2))
             {
-                // This message is always in Chinese, regardless of the language selection.
-                labelDnStatus.Text = "SN号长度错误";
+                if (drpLanguage.SelectedIndex == 0)
+                {
+                    labelDnStatus.Text = "SN号长度错误";
+                }
+                else
+                {
+                    labelDnStatus.Text = "SN Len Error";
+                }
                 return -1;
             }
             SN = new byte[Len - 2];
@@ -1428,8 +1435,7 @@ namespace serial
         {
             OpenFileDialog fileDialog = new OpenFileDialog();
 
-            // The filter does not offer .txt, although DnLoadFile handles .txt as an SN file.
-            fileDialog.Filter = "All Files|*.bin;*.fon;*.ini";
+            fileDialog.Filter = "All Files|*.bin;*.fon;*.ini;*.txt";
             fileDialog.ValidateNames = true;
             fileDialog.CheckPathExists = true;
             fileDialog.CheckFileExists = true;
@@ -1458,7 +1464,8 @@ namespace serial
         {
             if (e.Button == MouseButtons.Left)
             {
-                Point point = e.Location;
+                // The menu opened where the list was right-clicked.
+                Point point = checkedlistboxFileList.PointToClient(contextMenuStrip1.Location);
                 int index = checkedlistboxFileList.IndexFromPoint(point);
                 if (index < 0)
                 {

@@ -1,0 +1,6 @@
+namespace serial
+{
+    class ByteQueue
+    {
+    }
+}
