@@ -842,6 +842,21 @@ namespace Serial {
         }//end of eleven_A_LeftButtonup()
 
         /// <summary>
+        /// Sets NA_Toggle as the two mouse-up handlers do when the 5G tab selection changes.
+        /// SelectionChanged also bubbles up from the controls inside, so only the TabControl's own
+        /// change counts.
+        /// </summary>
+        private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+            if (e.OriginalSource == sender) {
+                if (((TabControl)sender).SelectedItem == tab_eleven_N) {
+                    NA_Toggle = 0;
+                } else if (((TabControl)sender).SelectedItem == tab_eleven_A) {
+                    NA_Toggle = 1;
+                }
+            }
+        }//end of TabControl_SelectionChanged()
+
+        /// <summary>
         /// 2.4G Power Control: converts a dB offset to the digital gain value and stores it
         /// </summary>
         private string TG_PowerControl_Cal(double Value, int index) {

@@ -66,6 +66,19 @@ namespace Serial
         }
 
         /// <summary>
+        /// 5 GHz twin of Button_Click_4: resets the 5 GHz power-control counters and sends the
+        /// first read. serial_DataReceived then reads the other 15 registers.
+        /// </summary>
+        private void Button_Cali(object sender, System.Windows.RoutedEventArgs e)
+        {
+            this.PowerControl_5G.count = 0;
+            this.PowerControl_5G.enable = true;
+            this.PowerControl_5G.GetValueSaveCount = 0;
+            this.FG_GetValueSaveString = string.Empty;
+            this.SendCommand(this.DefaultDigitalGain[0]);
+        }
+
+        /// <summary>
         /// Steps the MCS7 power setting by 0.1 for each slider move and sends the recalculated
         /// value to the device.
         /// </summary>

@@ -133,7 +133,7 @@ using Microsoft.Shell;
             sbStrip1.Content = serial.PortName + " : " + serial.BaudRate + ", 8N1";
 
         }
-        private void OpenComPort(object sender, RoutedEventArgs e)
+        private void ComPortOpen(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -160,6 +160,14 @@ using Microsoft.Shell;
                 cbComPort.SelectedItem = "";
                 POPMessage("Can't open " + serial.PortName);
             }
+        }
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            if ( serial.IsOpen )
+            {
+                serial.Close();
+            }
+            sbStrip1.Content = "Close " + serial.PortName;
         }
         private void cbComSpeed_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
@@ -215,6 +223,39 @@ using Microsoft.Shell;
                 obj.Col20 = value20 ;
                 obj.Col21 = value21 ;
                 this.listView1.Items.Refresh();
+            }
+        }
+        private void RxParsing()
+        {
+            // Called from the serial thread, so it re-invokes itself on the UI thread as
+            // BackGroundColorCh does. Columns past the kept tokens get empty text.
+            if (listView1.Dispatcher.CheckAccess())
+            {
+                String[] value = new String[21];
+                for (int i = 0; i < 21; i++)
+                {
+                    value[i] = (i < ArraryCount) ? ArraryPar[i] : String.Empty;
+                }
+                RefreshListView(value[0], value[1], value[2], value[3], value[4], value[5], value[6], value[7], value[8], value[9], value[10], value[11], value[12], value[13], value[14], value[15], value[16], value[17], value[18], value[19], value[20]);
+            }
+            else
+            {
+                BackGround d = new BackGround(RxParsing);
+                listView1.Dispatcher.Invoke(d, new object[] { });
+            }
+        }
+        /// <summary>
+        /// Marks (" *" at the end of the title) or clears that listView1 holds rows not yet saved.
+        /// </summary>
+        private void setDataChanged(bool changed)
+        {
+            if (changed && !this.Title.EndsWith(" *"))
+            {
+                this.Title = this.Title + " *";
+            }
+            else if (!changed && this.Title.EndsWith(" *"))
+            {
+                this.Title = this.Title.Substring(0, this.Title.Length - 2);
             }
         }
         
@@ -657,6 +698,25 @@ using Microsoft.Shell;
             {
                 BackGround d = new BackGround(BackGroundColorCh);
                 CommChk.Dispatcher.Invoke(d, new object[] { });
+            }
+        }
+
+        private void SetText(string text)
+        {
+            // Same dispatcher pattern as BackGroundColorCh. While real-time save is on, the text
+            // is also appended to that file.
+            if (tbRecvData.Dispatcher.CheckAccess())
+            {
+                tbRecvData.AppendText(text);
+                if (RealTimeSave != string.Empty)
+                {
+                    System.IO.File.AppendAllText(RealTimeSave, text);
+                }
+            }
+            else
+            {
+                Action<string> d = new Action<string>(SetText);
+                tbRecvData.Dispatcher.Invoke(d, new object[] { text });
             }
         }
     }
