@@ -10,7 +10,7 @@ if [ -z "$DISPLAY" ]; then
     sleep 1
 fi
 RUNNER="$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-LD_PRELOAD="$PWD/stubs/ptyioctl.so" mono "$RUNNER" tests/PosTool.Tests/bin/Debug/net48/PosTool.Tests.dll | tee /tmp/xunit-out.txt
+LD_PRELOAD="$PWD/stubs/ptyioctl.so" timeout 900 mono "$RUNNER" tests/PosTool.Tests/bin/Debug/net48/PosTool.Tests.dll | tee /tmp/xunit-out.txt
 RC=${PIPESTATUS[0]}
 TOTALS=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/xunit-out.txt | tr -dc '0-9,')
 IFS=, read -r TOTAL ERRORS FAILED SKIPPED <<< "$TOTALS"

@@ -48,7 +48,7 @@ namespace PosTool.Tests
             if (!ready.WaitOne(20000))
             {
                 Dispose();
-                Assert.True(false, "the stand-in terminal did not start on " + Port);
+                Assert.Fail("the stand-in terminal did not start on " + Port);
             }
         }
 
