@@ -1,6 +1,6 @@
 // Stand-in for the POS terminal that POS_Tool (src/PosTool/Form1.cs) downloads firmware, fonts and
 // serial numbers to. It runs on one end of a socat pseudo-terminal pair (see stubs/pos-terminal.sh),
-// answers the terminal's side of the protocol described in /work/shared/pos-terminal.md and writes
+// answers the terminal's side of the protocol as Form1 speaks it (E3, E6, E9) and writes
 // what it stores to <outdir>: extflash.bin, intflash.bin, sn.txt, and a log in terminal.log.
 // Usage: mono PosTerminal.exe <device> <outdir>
 using System;
