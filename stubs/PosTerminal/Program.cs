@@ -157,10 +157,7 @@ namespace PosTerminal
             if (index == 0)
             {
                 extFlash.SetLength(0);
-                for (int pp = 0; pp <= 100; pp += 25)
-                {
-                    SendFrame(0xE3, 0x01, (byte)pp);
-                }
+                SendProgress(0xE3, 0x01);
             }
             extFlash.Write(data, 2, data.Length - 2);
             File.WriteAllBytes(Path.Combine(outDir, "extflash.bin"), extFlash.ToArray());
@@ -184,14 +181,8 @@ namespace PosTerminal
             }
             Log(string.Format("E6 length {0}, LRC ok, verification 00", n));
             SendFrame(0xE6, 0x01, 0x00);
-            for (int pp = 0; pp <= 100; pp += 25)
-            {
-                SendFrame(0xE6, 0x02, (byte)pp);
-            }
-            for (int pp = 0; pp <= 100; pp += 25)
-            {
-                SendFrame(0xE6, 0x03, (byte)pp);
-            }
+            SendProgress(0xE6, 0x02);
+            SendProgress(0xE6, 0x03);
             File.WriteAllBytes(Path.Combine(outDir, "intflash.bin"), extFlash.ToArray());
             Log(string.Format("internal flash written, {0} bytes", n));
         }
@@ -205,6 +196,15 @@ namespace PosTerminal
             }
             Log(string.Format("E9 SN \"{0}\", {1} bytes, LRC {2}, answered {3:X2}", Encoding.ASCII.GetString(data), data.Length, lrcOk ? "ok" : "wrong", status));
             SendFrame(0xE9, status);
+        }
+
+        // Reports a stage's progress, 0 to 100 in steps of 25, one frame a step.
+        private static void SendProgress(byte cmd, byte stage)
+        {
+            for (int pp = 0; pp <= 100; pp += 25)
+            {
+                SendFrame(cmd, stage, (byte)pp);
+            }
         }
 
         // Sends 02 cmd LL LL data and waits for the host's ACK before anything else is sent.
