@@ -631,6 +631,7 @@ namespace serial
                              {
                                  labelDnStatus.Text = "Write Firmware...." + value + "%";
                              }
+                             iResult = 0;
                              break;
                          case 4:
 

@@ -58,6 +58,7 @@ namespace PosTool.Tests
             using (Form1 form = FormOn(terminal))
             {
                 Download(form, MakeFile("firmware.bin", firmware));
+                Assert.Equal("Update Firmware Finish", Status(form));
                 Assert.Equal(firmware, terminal.Stored("intflash.bin"));
                 Assert.Contains("E3 block 2, 3872 bytes, LRC ok", terminal.Log);
             }
