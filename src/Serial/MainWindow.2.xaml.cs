@@ -49,11 +49,13 @@ namespace Serial
             sbStrip1.Content = intHex.ToString();
 
             //calibraion Data save
-            PowerControl_5G.SettingValue[index] = TargetValue; //DigitalGain
-            // Both values are stored before PowerControl_Print checks the range. A gain that is
-            // rejected there still stays in SettingValue and settingdB and goes into the saved
-            // file.
-            PowerControl_5G.settingdB[index] = Math.Round(Value, 2).ToString();
+            // Only a gain within the limits that PowerControl_Print checks is stored, so a gain
+            // it rejects does not reach the saved file.
+            if (TargetValue <= SettDigitalGainMAXMIN[index, 0] && TargetValue >= SettDigitalGainMAXMIN[index, 1])
+            {
+                PowerControl_5G.SettingValue[index] = TargetValue; //DigitalGain
+                PowerControl_5G.settingdB[index] = Math.Round(Value, 2).ToString();
+            }
             return stringHex;
         }
 
@@ -119,6 +121,19 @@ namespace Serial
             }
             sbStrip1.Content = "Send Message : " + CalibrationInit;
         }
+
+        /// <summary>
+        /// True when the box holds a number that double.Parse reads. Otherwise a message names the
+        /// box and the caller sends nothing for that rate.
+        /// </summary>
+        private bool CheckValue(TextBox box)
+        {
+            double value;
+            if (double.TryParse(box.Text.ToString().Trim(), out value))
+                return true;
+            POPMessage("Check Value [" + box.Name + " is not a number]!!");
+            return false;
+        }
         #endregion Method
         /// <summary>
         /// Sends every checked rate of the selected mode in turn. NA_Toggle 0 handles the 11n rates
@@ -130,63 +145,60 @@ namespace Serial
             //5G
             //11n
             //MCS0
-            if (FG_MCS0_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS0_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS0_V))
             {
-                // double.Parse uses the current culture and throws on empty or non-numeric text.
-                // There is no catch here, so a bad entry stops the loop and the rates after it are
-                // not sent.
+                // CheckValue has already refused empty or non-numeric text with a message, so a
+                // bad entry skips only its own rate and the rates after it are still sent.
                 double GetValue = double.Parse(FG_MCS0_V.Text.ToString().Trim());
-                // PowerControl_Cal runs before the range check, so the computed gain is stored for
-                // this rate even when PowerControl_Print rejects it.
                 string ProcessValue = PowerControl_Cal(GetValue, 0);
                 // Each rate overwrites the status strip, so after several rates only the last
                 // command shows.
                 PowerControl_Print(ProcessValue, 0);
             }
             //MCS1
-            if (FG_MCS1_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS1_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS1_V))
             {
                 double GetValue = double.Parse(FG_MCS1_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 1);
                 PowerControl_Print(ProcessValue, 1);
             }
             //MCS2
-            if (FG_MCS2_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS2_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS2_V))
             {
                 double GetValue = double.Parse(FG_MCS2_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 2);
                 PowerControl_Print(ProcessValue, 2);
             }
             //MCS3
-            if (FG_MCS3_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS3_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS3_V))
             {
                 double GetValue = double.Parse(FG_MCS3_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 3);
                 PowerControl_Print(ProcessValue, 3);
             }
             //MCS4
-            if (FG_MCS4_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS4_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS4_V))
             {
                 double GetValue = double.Parse(FG_MCS4_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 4);
                 PowerControl_Print(ProcessValue, 4);
             }
             //MCS5
-            if (FG_MCS5_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS5_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS5_V))
             {
                 double GetValue = double.Parse(FG_MCS5_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 5);
                 PowerControl_Print(ProcessValue, 5);
             }
             //MCS6
-            if (FG_MCS6_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS6_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS6_V))
             {
                 double GetValue = double.Parse(FG_MCS6_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 6);
                 PowerControl_Print(ProcessValue, 6);
             }
             //MCS7
-            if (FG_MCS7_CheckBox.IsChecked == true && NA_Toggle == 0)
+            if (FG_MCS7_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS7_V))
             {
                 double GetValue = double.Parse(FG_MCS7_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 7);
@@ -195,7 +207,7 @@ namespace Serial
             /**********************************/
             //11AC
             //54Mbps
-            if (FG_54Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_54Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_54Mbps_V))
             {
                 // Index 8 starts the second block of the SettDigitalGain, SettDigitalGainMAXMIN
                 // and PowerControl_5G arrays. The rates run from 54 down to 6 Mbps as the index
@@ -205,49 +217,49 @@ namespace Serial
                 PowerControl_Print(ProcessValue, 8);
             }
             //48Mbps
-            if (FG_48Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_48Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_48Mbps_V))
             {
                 double GetValue = double.Parse(FG_48Mbps_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 9);
                 PowerControl_Print(ProcessValue, 9);
             }
             //36Mbps
-            if (FG_36Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_36Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_36Mbps_V))
             {
                 double GetValue = double.Parse(FG_36Mbps_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 10);
                 PowerControl_Print(ProcessValue, 10);
             }
             //24Mbps
-            if (FG_24Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_24Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_24Mbps_V))
             {
                 double GetValue = double.Parse(FG_24Mbps_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 11);
                 PowerControl_Print(ProcessValue, 11);
             }
             //18Mbps
-            if (FG_18Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_18Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_18Mbps_V))
             {
                 double GetValue = double.Parse(FG_18Mbps_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 12);
                 PowerControl_Print(ProcessValue, 12);
             }
             //12Mbps
-            if (FG_12Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_12Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_12Mbps_V))
             {
                 double GetValue = double.Parse(FG_12Mbps_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 13);
                 PowerControl_Print(ProcessValue, 13);
             }
             //9Mbps
-            if (FG_9Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_9Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_9Mbps_V))
             {
                 double GetValue = double.Parse(FG_9Mbps_V.Text.ToString().Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 14);
                 PowerControl_Print(ProcessValue, 14);
             }
             //6Mbps
-            if (FG_6Mbps_CheckBox.IsChecked == true && NA_Toggle == 1)
+            if (FG_6Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_6Mbps_V))
             {
                 double GetValue = double.Parse(FG_6Mbps_V.Text.ToString().Trim());
                 // Index 15 is the last slot these arrays must hold.

@@ -666,30 +666,34 @@ namespace Serial {
                             FG_36Mbps_V.Text = s;
                             break;
                         case 28:
-                            FG_18Mbps_V.Text = s;
+                            FG_24Mbps_V.Text = s;
                             break;
                         case 35:
-                            FG_12Mbps_V.Text = s;
+                            FG_18Mbps_V.Text = s;
                             break;
                         case 42:
-                            FG_9Mbps_V.Text = s;
+                            FG_12Mbps_V.Text = s;
                             break;
                         case 49:
+                            FG_9Mbps_V.Text = s;
+                            break;
+                        case 56:
                             FG_6Mbps_V.Text = s;
                             break;
                         default:
                             break;
                     }
                 }
-                // Loading a file selects all eight MCS checkboxes, whichever file was loaded.
-                FG_MCS0_CheckBox.IsChecked = true;
-                FG_MCS1_CheckBox.IsChecked = true;
-                FG_MCS2_CheckBox.IsChecked = true;
-                FG_MCS3_CheckBox.IsChecked = true;
-                FG_MCS4_CheckBox.IsChecked = true;
-                FG_MCS5_CheckBox.IsChecked = true;
-                FG_MCS6_CheckBox.IsChecked = true;
-                FG_MCS7_CheckBox.IsChecked = true;
+                // Loading a file selects all eight 11a checkboxes, so the next Set sends the values
+                // just loaded.
+                FG_54Mbps_CheckBox.IsChecked = true;
+                FG_48Mbps_CheckBox.IsChecked = true;
+                FG_36Mbps_CheckBox.IsChecked = true;
+                FG_24Mbps_CheckBox.IsChecked = true;
+                FG_18Mbps_CheckBox.IsChecked = true;
+                FG_12Mbps_CheckBox.IsChecked = true;
+                FG_9Mbps_CheckBox.IsChecked = true;
+                FG_6Mbps_CheckBox.IsChecked = true;
             }
         }
 
@@ -749,7 +753,7 @@ namespace Serial {
                             break;
                     }
                 }
-                // As with the 11a load, every MCS checkbox is selected after loading.
+                // As with the 11a load, every checkbox of the loaded group is selected.
                 FG_MCS0_CheckBox.IsChecked = true;
                 FG_MCS1_CheckBox.IsChecked = true;
                 FG_MCS2_CheckBox.IsChecked = true;
@@ -872,11 +876,13 @@ namespace Serial {
             iDec = Convert.ToInt32(Math.Round(Math.Pow(10, (dBvalueTarget / 20)) * 64.0));
             String myHex = iDec.ToString("X");
             sbStrip1.Content = iDec.ToString();          // it is decimal
-            // SettingValue and settingdB are stored before TG_PowerControl_Print checks the range,
-            // so an out-of-range value is kept even though it is not sent.
-            PowerControl_2G.SettingValue[index] = iDec;
-            // The dB text is rounded to two decimals, so 0.30000000000000004 is stored as "0.3".
-            PowerControl_2G.settingdB[index] = Math.Round(Value, 2).ToString();
+            // Only a value within the limits that TG_PowerControl_Print checks is stored, so a
+            // value it rejects does not reach the saved file.
+            if (iDec <= TG_SettDigitalGainMAXMIN[index, 0] && iDec >= TG_SettDigitalGainMAXMIN[index, 1]) {
+                PowerControl_2G.SettingValue[index] = iDec;
+                // The dB text is rounded to two decimals, so 0.30000000000000004 is stored as "0.3".
+                PowerControl_2G.settingdB[index] = Math.Round(Value, 2).ToString();
+            }
             return myHex;
         }//end of TG_PowerControl_Cal()
 

@@ -61,7 +61,7 @@ namespace Serial
             }
             catch (System.Exception)
             {
-
+                this.sbStrip1.Content = "Calibration Error";
             }
         }
 

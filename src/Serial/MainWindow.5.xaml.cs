@@ -45,10 +45,10 @@ namespace Serial
         {
             // Unlike the Enter handlers, this path does not look at PowerControl_2G.DefaultValue
             // before sending.
-            if (TG_MCS7_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS7_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS7_V))
             {
-                // double.Parse uses the current culture and throws on empty or non-numeric text. A
-                // bad box stops the rows after it from being sent.
+                // CheckValue has already refused empty or non-numeric text with a message, so a bad
+                // box skips only its own row and the rows after it are still sent.
                 double value = double.Parse(TG_MCS7_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 0);
 
@@ -56,7 +56,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 0);
             }
 
-            if (TG_MCS6_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS6_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS6_V))
             {
                 double value = double.Parse(TG_MCS6_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 1);
@@ -64,7 +64,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 1);
             }
 
-            if (TG_MCS5_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS5_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS5_V))
             {
                 double value = double.Parse(TG_MCS5_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 2);
@@ -73,7 +73,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 2);
             }
 
-            if (TG_MCS4_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS4_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS4_V))
             {
                 double value = double.Parse(TG_MCS4_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 3);
@@ -81,7 +81,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 3);
             }
 
-            if (TG_MCS3_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS3_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS3_V))
             {
                 double value = double.Parse(TG_MCS3_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 4);
@@ -89,7 +89,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 4);
             }
 
-            if (TG_MCS2_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS2_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS2_V))
             {
                 double value = double.Parse(TG_MCS2_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 5);
@@ -98,7 +98,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 5);
             }
 
-            if (TG_MCS1_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS1_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS1_V))
             {
                 double value = double.Parse(TG_MCS1_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 6);
@@ -106,7 +106,7 @@ namespace Serial
 
                 TG_PowerControl_Print(set, 6);
             }
-            if (TG_MCS0_CheckBox.IsChecked == true && TG_NGB_Toggle == 0)
+            if (TG_MCS0_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS0_V))
             {
                 double value = double.Parse(TG_MCS0_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 7);
@@ -117,7 +117,7 @@ namespace Serial
 
 
 
-            if (TG_54Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_54Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_54Mbps_V))
             {
                 double value = double.Parse(TG_54Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 8);
@@ -126,7 +126,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 8);
             }
 
-            if (TG_48Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_48Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_48Mbps_V))
             {
                 double value = double.Parse(TG_48Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 9);
@@ -135,14 +135,14 @@ namespace Serial
                 TG_PowerControl_Print(set, 9);
             }
 
-            if (TG_36Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_36Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_36Mbps_V))
             {
                 double value = double.Parse(TG_36Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 10);
 
                 TG_PowerControl_Print(set, 10);
             }
-            if (TG_24Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_24Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_24Mbps_V))
             {
                 double value = double.Parse(TG_24Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 11);
@@ -151,7 +151,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 11);
             }
 
-            if (TG_18Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_18Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_18Mbps_V))
             {
                 double value = double.Parse(TG_18Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 12);
@@ -159,7 +159,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 12);
             }
 
-            if (TG_12Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_12Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_12Mbps_V))
             {
                 double value = double.Parse(TG_12Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 13);
@@ -168,7 +168,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 13);
             }
 
-            if (TG_9Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+            if (TG_9Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_9Mbps_V))
             {
                 double value = double.Parse(TG_9Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 14);
@@ -177,7 +177,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 14);
             }
 
-             if (TG_6Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1)
+             if (TG_6Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_6Mbps_V))
             {
                 double value = double.Parse(TG_6Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 15);
@@ -187,7 +187,7 @@ namespace Serial
 
 
 
-              if (TG_11Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2)
+              if (TG_11Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_11Mbps_V))
             {
                 double value = double.Parse(TG_11Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 16);
@@ -196,7 +196,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 16);
             }
 
-            if (TG_5_5Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2)
+            if (TG_5_5Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_5_5Mbps_V))
             {
                 double value = double.Parse(TG_5_5Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 17);
@@ -205,7 +205,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 17);
             }
 
-             if (TG_2Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2)
+             if (TG_2Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_2Mbps_V))
             {
                 double value = double.Parse(TG_2Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 18);
@@ -214,7 +214,7 @@ namespace Serial
                 TG_PowerControl_Print(set, 18);
             }
 
-            if (TG_1Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2)
+            if (TG_1Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_1Mbps_V))
             {
                 double value = double.Parse(TG_1Mbps_V.Text.ToString().Trim());
                 string set = TG_PowerControl_Cal(value, 19);
@@ -561,8 +561,8 @@ namespace Serial
                     }
 
 
-                    // Parsing follows the same rule as the batch send: empty or non-numeric text
-                    // throws.
+                    // As in the batch send, empty or non-numeric text is refused with a message.
+                    if (!CheckValue(TG_MCS7_V)) return;
                     double value = double.Parse(TG_MCS7_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 0);
 
@@ -584,6 +584,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS6_V)) return;
                     double value = double.Parse(TG_MCS6_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 1);
 
@@ -604,6 +605,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS5_V)) return;
                     double value = double.Parse(TG_MCS5_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 2);
 
@@ -624,6 +626,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS4_V)) return;
                     double value = double.Parse(TG_MCS4_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 3);
 
@@ -644,6 +647,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS3_V)) return;
                     double value = double.Parse(TG_MCS3_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 4);
 
@@ -664,6 +668,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS2_V)) return;
                     double value = double.Parse(TG_MCS2_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 5);
 
@@ -684,6 +689,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS1_V)) return;
                     double value = double.Parse(TG_MCS1_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 6);
 
@@ -704,6 +710,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_MCS0_V)) return;
                     double value = double.Parse(TG_MCS0_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 7);
 
@@ -730,6 +737,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_54Mbps_V)) return;
                     double value = double.Parse(TG_54Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 8);
 
@@ -750,6 +758,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_48Mbps_V)) return;
                     double value = double.Parse(TG_48Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 9);
 
@@ -770,6 +779,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_36Mbps_V)) return;
                     double value = double.Parse(TG_36Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 10);
 
@@ -790,6 +800,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_24Mbps_V)) return;
                     double value = double.Parse(TG_24Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 11);
 
@@ -810,6 +821,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_18Mbps_V)) return;
                     double value = double.Parse(TG_18Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 12);
 
@@ -830,6 +842,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_12Mbps_V)) return;
                     double value = double.Parse(TG_12Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 13);
 
@@ -850,6 +863,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_9Mbps_V)) return;
                     double value = double.Parse(TG_9Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 14);
 
@@ -870,6 +884,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_6Mbps_V)) return;
                     double value = double.Parse(TG_6Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 15);
 
@@ -898,6 +913,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_11Mbps_V)) return;
                     double value = double.Parse(TG_11Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 16);
 
@@ -918,6 +934,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_5_5Mbps_V)) return;
                     double value = double.Parse(TG_5_5Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 17);
 
@@ -938,6 +955,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_2Mbps_V)) return;
                     double value = double.Parse(TG_2Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 18);
 
@@ -957,6 +975,7 @@ namespace Serial
                     }
 
 
+                    if (!CheckValue(TG_1Mbps_V)) return;
                     double value = double.Parse(TG_1Mbps_V.Text.ToString().Trim());
                     string set = TG_PowerControl_Cal(value, 19);
 
@@ -992,6 +1011,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS0_V)) return;
                 double value = double.Parse(FG_MCS0_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 0);
 
@@ -1013,6 +1033,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS1_V)) return;
                 double value = double.Parse(FG_MCS1_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 1);
 
@@ -1033,6 +1054,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS2_V)) return;
                 double value = double.Parse(FG_MCS2_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 2);
 
@@ -1053,6 +1075,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS3_V)) return;
                 double value = double.Parse(FG_MCS3_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 3);
 
@@ -1073,6 +1096,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS4_V)) return;
                 double value = double.Parse(FG_MCS4_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 4);
 
@@ -1093,6 +1117,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS5_V)) return;
                 double value = double.Parse(FG_MCS5_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 5);
 
@@ -1113,6 +1138,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS6_V)) return;
                 double value = double.Parse(FG_MCS6_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 6);
 
@@ -1133,6 +1159,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_MCS7_V)) return;
                 double value = double.Parse(FG_MCS7_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 7);
 
@@ -1159,6 +1186,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_54Mbps_V)) return;
                 double value = double.Parse(FG_54Mbps_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 8);
 
@@ -1179,6 +1207,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_48Mbps_V)) return;
                 double value = double.Parse(FG_48Mbps_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 9);
 
@@ -1199,6 +1228,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_36Mbps_V)) return;
                 double value = double.Parse(FG_36Mbps_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 10);
 
@@ -1219,6 +1249,7 @@ namespace Serial
                 }
 
 
+                if (!CheckValue(FG_24Mbps_V)) return;
                 double value = double.Parse(FG_24Mbps_V.Text.ToString().Trim());
                 string set = PowerControl_Cal(value, 11);
 

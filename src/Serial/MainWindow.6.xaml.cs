@@ -35,8 +35,9 @@ namespace Serial
                     return;
                 }
 
-                // double.Parse throws on empty or non-numeric text, and nothing here catches it.
-                // It also follows the current culture's decimal separator.
+                // Empty or non-numeric text is refused with a message before double.Parse, which
+                // follows the current culture's decimal separator.
+                if (!CheckValue(FG_18Mbps_V)) return;
                 double power18 = double.Parse(FG_18Mbps_V.Text.ToString().Trim());
                 string power = PowerControl_Cal(power18, 12);
                 PowerControl_Print(power, 12);
@@ -53,6 +54,7 @@ namespace Serial
                     return;
                 }
 
+                if (!CheckValue(FG_12Mbps_V)) return;
                 double power12 = double.Parse(FG_12Mbps_V.Text.ToString().Trim());
                 string power = PowerControl_Cal(power12, 13);
                 PowerControl_Print(power, 13);
@@ -70,6 +72,7 @@ namespace Serial
                     return;
                 }
 
+                if (!CheckValue(FG_9Mbps_V)) return;
                 double power9 = double.Parse(FG_9Mbps_V.Text.ToString().Trim());
                 string power = PowerControl_Cal(power9, 14);
                 PowerControl_Print(power, 14);
@@ -86,6 +89,7 @@ namespace Serial
                     POPMessage("You do not PowerControl init");
                     return;
                 }
+                if (!CheckValue(FG_6Mbps_V)) return;
                 double power6 = double.Parse(FG_6Mbps_V.Text.ToString().Trim());
                 string power = PowerControl_Cal(power6, 15);
                 PowerControl_Print(power, 15);
@@ -203,9 +207,8 @@ namespace Serial
         }
         /// <summary>
         /// Sends the test-mode toggle to the chip. The checkbox state picks the command: checked
-        /// sends "on", anything else (false or null) sends "off". Any exception raised while
-        /// building or writing is swallowed, so a failed write shows no error and leaves the status
-        /// bar unchanged.
+        /// sends "on", anything else (false or null) sends "off". An exception raised while
+        /// building or writing is reported only as "PHY MODE Error" on the status bar.
         /// </summary>
         private void PHY_MODE_START_Click(object sender, RoutedEventArgs e)
         {
@@ -265,7 +268,7 @@ namespace Serial
             }
             catch (Exception)
             {
-
+                sbStrip1.Content = "PHY MODE Error";
             }
             
         

@@ -122,6 +122,8 @@ using Microsoft.Shell;
         }
         private void cbComPort_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
+            // ComPortOpen clears the selection when a port fails to open; there is no port to take.
+            if ( cbComPort.SelectedItem == null ) return;
             if ( serial.IsOpen )
             {
                 serial.Close();
@@ -532,11 +534,11 @@ using Microsoft.Shell;
                     {
                         //Digital Gain
                         SetText(g_sRecvData) ;
-                        // Each reply chunk is treated as the answer to one "mem get" command. The
-                        // count therefore advances once per DataReceived event, not once per
-                        // complete reply. A reply split across two events advances the count
-                        // twice.
+                        // A reply may arrive over several DataReceived events. The count advances,
+                        // and the next read goes out, only once the collected text holds the 8
+                        // tokens of the current reply that the parse below expects.
                         FG_GetValueSaveString = FG_GetValueSaveString + g_sRecvData ;
+                        if (FG_GetValueSaveString.Split(new Char[] { ' ', ';', ',', '.', '\t', '\n', '=', '?' }, StringSplitOptions.RemoveEmptyEntries).Length < 8 * (PowerControl_5G.count + 1)) return;
                         PowerControl_5G.count++ ;
                         
                         // The first read (index 0) is presumably sent by whoever set enable. Each
@@ -602,6 +604,7 @@ using Microsoft.Shell;
                         // Same scheme as the 5 GHz read, but for 20 addresses; the last four are
                         // the 90020120 to 90020126 block.
                         TG_GetValueSaveString = TG_GetValueSaveString + g_sRecvData ;
+                        if (TG_GetValueSaveString.Split(new Char[] { ' ', ';', ',', '.', '\t', '\n', '=', '?' }, StringSplitOptions.RemoveEmptyEntries).Length < 8 * (PowerControl_2G.count + 1)) return;
                         PowerControl_2G.count++ ;
                         
                         if (PowerControl_2G.count < TG_DefaultDigitalGain.Length)
