@@ -93,8 +93,10 @@ namespace serial
         private ByteQueue queue = new ByteQueue();
 
         public byte[] recvbuf = new byte[8192];
+        private int iRecvLen = 0;
         private Thread m_threadMonitor;
         public bool m_bShouldStop;
+        private bool m_bHandShake = false;
         private int iResult = 0;
 
 
@@ -337,11 +339,11 @@ namespace serial
                 ComDevice.StopBits = (StopBits)Convert.ToInt32(drpStopBits.SelectedItem.ToString());
                 // The flow list order matches the Handshake enum values 0-2.
                 ComDevice.Handshake = (Handshake)drpFlow.SelectedIndex;
-                // A handler is attached on every open and never detached, so after repeated opens
-                // each received chunk may be handled more than once.
+                // SerialClose detaches the handler again, so each open attaches it once.
                 ComDevice.DataReceived += new SerialDataReceivedEventHandler(SerialDataRecv);
                 ComDevice.WriteTimeout = 500;
                 ComDevice.Open();
+                iRecvLen = 0;
             }
             catch (Exception ee)
             {
@@ -371,11 +373,13 @@ namespace serial
             {
                 m_bShouldStop = true;
 
-                // This waits for the download thread to leave the Running state, unless that thread
-                // itself calls SerialClose through DownLoadDone. Stopping relies on m_bShouldStop
-                // being polled by recv and the thread loop.
-                while (Thread.CurrentThread != m_threadMonitor && m_threadMonitor.ThreadState == ThreadState.Running)
+                // This waits for the download thread to end, unless that thread itself calls
+                // SerialClose through DownLoadDone. Stopping relies on m_bShouldStop being polled
+                // by recv and the wait loops. The wait pumps messages, so that a worker or receive
+                // handler blocked in Invoke can finish before the port closes.
+                while (Thread.CurrentThread != m_threadMonitor && m_threadMonitor.IsAlive)
                 {
+                    Application.DoEvents();
                     Thread.Sleep(100);
                 }
 
@@ -385,6 +389,7 @@ namespace serial
                 {
                     if (ComDevice.IsOpen)
                     {
+                        ComDevice.DataReceived -= new SerialDataReceivedEventHandler(SerialDataRecv);
                         ComDevice.Dispose();
                         ComDevice.Close();
 
@@ -419,17 +424,32 @@ namespace serial
             {
                 // This runs on the SerialPort event thread, not the UI thread, so the handlers
                 // below must marshal through Invoke or rely on CheckForIllegalCrossThreadCalls
-                // being off.
+                // being off. The handshake replies are left to recv, which polls for them.
+                if (m_bHandShake)
+                {
+                    return;
+                }
                 int bytesCount = ComDevice.BytesToRead;
                 if (bytesCount > 0)
                 {
-                    byte[] buf = new byte[bytesCount];
-                    ComDevice.Read(buf, 0, bytesCount);
-                    if (!ComDevice.IsOpen)
+                    // A frame may arrive over several reads, so the bytes gather in recvbuf until
+                    // its length field is covered. Once a stop is requested, nothing more is
+                    // handled.
+                    ComDevice.Read(recvbuf, iRecvLen, bytesCount);
+                    if (!ComDevice.IsOpen || m_bShouldStop)
                     {
                         return;
                     }
-                    SerialDealBuf(buf, bytesCount);
+                    iRecvLen += bytesCount;
+                    int iStx = recvbuf[0] == ACK ? 1 : 0;
+                    if (iRecvLen > iStx && recvbuf[iStx] == STX && (iRecvLen < iStx + 4 || iRecvLen < iStx + 4 + ((recvbuf[iStx + 2] << 8) | recvbuf[iStx + 3])))
+                    {
+                        return;
+                    }
+                    byte[] buf = new byte[iRecvLen];
+                    Array.Copy(recvbuf, buf, iRecvLen);
+                    iRecvLen = 0;
+                    SerialDealBuf(buf, buf.Length);
                 }
             }
             catch (Exception ee)
@@ -845,10 +865,10 @@ namespace serial
      int b2offset, int len)
         {
             int rst = 0;
-            // On a length overrun, rst is set to -1, but the loop still indexes the arrays.
+            // A length that overruns either array gives -1 without comparing.
             if ((b1.Length - b1offset < len) ||
                 (b2.Length - b2offset < len))
-                rst = -1;
+                return -1;
             for (int i = 0; i < len; i++)
             {
                 if (b1[i + b1offset] != b2[i + b2offset])
@@ -883,12 +903,11 @@ namespace serial
 
         public static byte GetXOR(byte[] Cmd, int offset, int length)
         {
-            // The loop bound is length - offset, not length, so for a non-zero offset fewer than
-            // length bytes are folded.
+            // Folds the length bytes from offset.
             if (length > 1)
             {
                 byte result = (byte)(Cmd[offset] ^ Cmd[1 + offset]);
-                for (int i = 2; i < length - offset; i++)
+                for (int i = 2; i < length; i++)
                 {
                     result ^= Cmd[i + offset];
                 }
@@ -896,7 +915,7 @@ namespace serial
             }
             else
             {
-                return Cmd[0];
+                return Cmd[offset];
             }
         }
 
@@ -1005,6 +1024,7 @@ namespace serial
             ShowProgress(0x01, 0);
             ShowMsg((byte)CMDSELF_HANDSHAKE, 0x01, 0x00);
             byte[] buf = new byte[2];
+            m_bHandShake = true;
 
             // This loop retries the whole sequence until every reply matches or a stop is
             // requested. Each recv waits up to 1000 ms, so a silent terminal is polled about once
@@ -1046,9 +1066,11 @@ namespace serial
 
                 ShowMsg((byte)CMDSELF_HANDSHAKE, 0x02, 0x00);
 
+                m_bHandShake = false;
                 return 0;
             }
 
+            m_bHandShake = false;
             return -1;
         }
 
@@ -1134,10 +1156,14 @@ namespace serial
 
             procotol_send_sn(CMD_UPDATE_SN, SN, Len - 2);
 
-            // There is no timeout here. The wait ends only when an SN reply sets WriteSN_OK.
-            while (!WriteSN_OK)
+            // The wait ends when an SN reply sets WriteSN_OK, or on a stop request.
+            while (!WriteSN_OK && !m_bShouldStop)
             {
                 Thread.Sleep(10);
+            }
+            if (m_bShouldStop)
+            {
+                return -1;
             }
 
             return 0;
@@ -1201,15 +1227,19 @@ namespace serial
                         return -1;
                     }
                 }
-                // These are busy-waits with no timeout. They end only when the receive handler
-                // sets the flags; m_bShouldStop is not checked here.
-                while (!EraseExFlash_OK)
+                // These waits end when the receive handler sets the flags, or on a stop request,
+                // which ends the download.
+                while (!EraseExFlash_OK && !m_bShouldStop)
                 {
                     Thread.Sleep(10);
                 }
-                while (!WriteExFlash_OK)
+                while (!WriteExFlash_OK && !m_bShouldStop)
                 {
                     Thread.Sleep(10);
+                }
+                if (m_bShouldStop)
+                {
+                    return -1;
                 }
 
                 // Progress is computed before counting this block, so it stays below 100 inside
@@ -1243,13 +1273,17 @@ namespace serial
                     }
                 }
 
-                while (!EraseExFlash_OK)
+                while (!EraseExFlash_OK && !m_bShouldStop)
                 {
                     Thread.Sleep(10);
                 }
-                while (!WriteExFlash_OK)
+                while (!WriteExFlash_OK && !m_bShouldStop)
                 {
                     Thread.Sleep(10);
+                }
+                if (m_bShouldStop)
+                {
+                    return -1;
                 }
             }
 
@@ -1288,13 +1322,17 @@ namespace serial
             send(send_buf, 9);
 
 
-            while (!EraseInFlash_OK)
+            while (!EraseInFlash_OK && !m_bShouldStop)
             {
                 Thread.Sleep(10);
             }
-            while (!WriteInFlash_OK)
+            while (!WriteInFlash_OK && !m_bShouldStop)
             {
                 Thread.Sleep(10);
+            }
+            if (m_bShouldStop)
+            {
+                return -1;
             }
             //委托中已经判断烧写情况
             if (iResult == 0)
@@ -1319,11 +1357,11 @@ namespace serial
                     string extension = Path.GetExtension(param.Value);
 
                     int iindex = 0;
-                    // Items are matched by substring, so the first list entry whose name is
-                    // contained in the path is the one highlighted.
+                    // dicsel is keyed by the list entry's text, so the entry that equals the key is
+                    // the one highlighted.
                     foreach (Object value in checkedlistboxFileList.Items)
                     {
-                        if (param.Value.ToString().Contains(value.ToString()))
+                        if (param.Key == value.ToString())
                         {
                             checkedlistboxFileList.myindex = iindex;
                             checkedlistboxFileList.Invalidate();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -115,6 +116,54 @@ namespace PosTool.Tests
                 Assert.Equal("[" + terminal.Port + "]Ready", Status(form));
                 Assert.True(Get<ComboBox>(form, "drpComList").Enabled);
                 WaitFor(() => !Get<Thread>(form, "m_threadMonitor").IsAlive, "the download thread to stop");
+
+                // Stop while the worker waits on a terminal that no longer answers: the worker
+                // ends before the port closes.
+                button.PerformClick();
+                WaitFor(() => terminal.Log.Contains("50, no answer"), "the handshake");
+                terminal.Signal("STOP");
+                Thread.Sleep(1000);
+                button.PerformClick();
+                terminal.Signal("CONT");
+                Assert.False(Get<Thread>(form, "m_threadMonitor").IsAlive);
+                Assert.False(form.ComDevice.IsOpen);
+                Assert.Equal("Download", button.Text);
+            }
+        }
+
+        [Fact]
+        public void ReceiveEventsDuringTheHandshakeLeaveItsRepliesAlone()
+        {
+            using (StandInTerminal terminal = new StandInTerminal())
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                Get<ComboBox>(form, "drpComList").SelectedItem = terminal.Port;
+                // Hands arriving bytes to the receive handler at once, as DataReceived does.
+                new Thread(() =>
+                {
+                    while (!form.IsDisposed)
+                    {
+                        try
+                        {
+                            if (form.ComDevice.IsOpen && form.ComDevice.BytesToRead > 0)
+                            {
+                                form.SerialDataRecv(form.ComDevice, null);
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }).Start();
+                string path = MakeFile("sn.txt", Encoding.ASCII.GetBytes("11SN123456789"));
+                for (int i = 1; i <= 3; i++)
+                {
+                    Get<myCheckedListBox>(form, "checkedlistboxFileList").Items.Clear();
+                    Download(form, path);
+                    Assert.Equal("Update SN Success", Status(form));
+                    Assert.Equal(2 * i, terminal.Log.Split('\n').Count(line => line.Contains("51 handshake")));
+                }
             }
         }
 
@@ -131,6 +180,25 @@ namespace PosTool.Tests
                 form.ComDevice.Close();
                 Assert.Contains("E3 block 0, 8064 bytes, LRC ok", terminal.Log);
                 Assert.Equal(block, terminal.Stored("extflash.bin"));
+            }
+        }
+
+        [Fact]
+        public void AReplySplitOverTwoReadsIsHandledWhole()
+        {
+            using (StandInTerminal terminal = new StandInTerminal())
+            using (Form1 form = FormOn(terminal))
+            using (FileStream line = new FileStream(terminal.Line, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
+            {
+                Assert.Equal(0, form.SerialOpen());
+                line.Write(new byte[] { 0x02, 0xe9, 0x00 }, 0, 3);
+                line.Flush();
+                Thread.Sleep(200);
+                line.Write(new byte[] { 0x01, 0x00 }, 0, 2);
+                line.Flush();
+                WaitFor(() => Get<bool>(form, "WriteSN_OK"), "the SN reply", 5);
+                Assert.Equal("Update SN Success", Status(form));
+                form.ComDevice.Close();
             }
         }
     }

@@ -12,6 +12,7 @@ namespace PosTool.Tests
     {
         static int next = 40;
         public readonly string Port;
+        public readonly string Line;
         public readonly string OutDir;
         readonly Process script;
 
@@ -19,6 +20,7 @@ namespace PosTool.Tests
         {
             int n = Interlocked.Increment(ref next);
             Port = "/dev/ttyUSB" + n;
+            Line = "/tmp/pos-terminal-" + n;
             OutDir = Path.Combine(Path.GetTempPath(), "pos-terminal-test-" + n);
             if (Directory.Exists(OutDir))
             {
@@ -61,6 +63,12 @@ namespace PosTool.Tests
         {
             string path = Path.Combine(OutDir, name);
             return File.Exists(path) ? File.ReadAllBytes(path) : null;
+        }
+
+        // Sends the stand-in terminal a signal: STOP leaves the host unanswered, CONT resumes it.
+        public void Signal(string signal)
+        {
+            Process.Start("pkill", "-" + signal + " -f \"PosTerminal.exe " + Line + " \"").WaitForExit();
         }
 
         public void Dispose()
