@@ -339,7 +339,9 @@ namespace serial
                 ComDevice.StopBits = (StopBits)Convert.ToInt32(drpStopBits.SelectedItem.ToString());
                 // The flow list order matches the Handshake enum values 0-2.
                 ComDevice.Handshake = (Handshake)drpFlow.SelectedIndex;
-                // SerialClose detaches the handler again, so each open attaches it once.
+                // Detaching first keeps one handler however often the port is opened, also after
+                // an open that failed.
+                ComDevice.DataReceived -= new SerialDataReceivedEventHandler(SerialDataRecv);
                 ComDevice.DataReceived += new SerialDataReceivedEventHandler(SerialDataRecv);
                 ComDevice.WriteTimeout = 500;
                 ComDevice.Open();
@@ -389,7 +391,6 @@ namespace serial
                 {
                     if (ComDevice.IsOpen)
                     {
-                        ComDevice.DataReceived -= new SerialDataReceivedEventHandler(SerialDataRecv);
                         ComDevice.Dispose();
                         ComDevice.Close();
 
