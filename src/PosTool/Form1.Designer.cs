@@ -457,7 +457,7 @@ namespace serial
 
         #endregion
 
-        public enum DE
+        public enum DownLoadStage
         {
             DownLoadInit,
             DownLoadShake,

@@ -221,7 +221,7 @@ namespace serial
         private void btnCom_Click(object sender, EventArgs e)
         {
 
-            checkedlistboxFileList.myindex = -1;
+            checkedlistboxFileList.highlightIndex = -1;
             checkedlistboxFileList.SelectedIndex = -1;
             checkedlistboxFileList.Invalidate();
             if (!ComDevice.IsOpen)
@@ -332,7 +332,7 @@ namespace serial
                 ComDevice.BaudRate = Convert.ToInt32(drpBaudRate.SelectedItem.ToString());
                 // The parity list order matches the Parity enum values 0-4, so the selected index
                 // casts directly.
-                ComDevice.Parity = (Parity)Convert.ToInt32(drpParity.SelectedIndex.ToString());
+                ComDevice.Parity = (Parity)drpParity.SelectedIndex;
                 ComDevice.DataBits = Convert.ToInt32(drpDataBits.SelectedItem.ToString());
                 // Parsing "1.5" with Convert.ToInt32 throws. Only "1" and "2" map to StopBits
                 // values here.
@@ -461,8 +461,6 @@ namespace serial
 
         public int SerialDealBuf(byte[] bufin, int len)
         {
-            int result = 0;
-
             // A lone ACK byte carries no command and is ignored. A longer buffer that starts with
             // ACK is treated as ACK followed by a frame.
             if (bufin[0] == ACK && len == 1)
@@ -510,7 +508,7 @@ namespace serial
                     return -1;
             }
 
-            return result;
+            return 0;
         }
 
         public int ShowMsg(byte cmd, byte sta, byte value)
@@ -721,7 +719,6 @@ namespace serial
                 ACK
             };
 
-            int result = 0;
             // Frame layout from the terminal, after any leading ACK is stripped: [0]=STX,
             // [1]=command, [2..3]=big-endian payload length, [4]=status, [5]=value. A zero length
             // is the terminal's signal that the current monitor block has been written, and it is
@@ -742,7 +739,7 @@ namespace serial
             if (1 == sta)
             {
                 ShowProgress(buf[1], buf[5]);
-                ShowMsg(buf[1], (byte)buf[4], (byte)buf[5]);
+                ShowMsg(buf[1], buf[4], buf[5]);
                 send(Ack_Buf, 1);
                 Thread.Sleep(10);
 
@@ -756,7 +753,7 @@ namespace serial
 
             }
 
-            return result;
+            return 0;
         }
 
         public int CmdDealWriteIntoFlash(byte[] buf)
@@ -765,7 +762,6 @@ namespace serial
                 ACK
             };
 
-            int result = 0;
             int uLen = (buf[2] << 8) | buf[3];
 
             if (uLen == 0)
@@ -775,7 +771,7 @@ namespace serial
             switch (buf[4])
             {
                 case 0x01:
-                    ShowMsg(buf[1], (byte)buf[4], (byte)buf[5]);
+                    ShowMsg(buf[1], buf[4], buf[5]);
                     send(Ack_Buf, 1);
 
                     Thread.Sleep(10);
@@ -790,7 +786,7 @@ namespace serial
                     break;
                 case 0x02:
                     ShowProgress(buf[1], buf[5]);
-                    ShowMsg(buf[1], (byte)buf[4], (byte)(buf[5]));
+                    ShowMsg(buf[1], buf[4], buf[5]);
                     send(Ack_Buf, 1);
                     Thread.Sleep(10);
                     if (buf[5] >= 100)
@@ -801,7 +797,7 @@ namespace serial
                     break;
                 case 0x03:
                     ShowProgress(buf[1], buf[5]);
-                    ShowMsg(buf[1], (byte)buf[4], (byte)(buf[5]));
+                    ShowMsg(buf[1], buf[4], buf[5]);
                     send(Ack_Buf, 1);
                     Thread.Sleep(10);
                     if (buf[5] >= 100)
@@ -816,14 +812,13 @@ namespace serial
                     break;
             }
 
-            return result;
+            return 0;
         }
         public int CmdDealUpdateSn(byte[] buf)
         {
             byte[] Ack_Buf = new byte[] { ACK }
             ;
 
-            int result = 0;
             int uLen = (buf[2] << 8) | buf[3];
 
             if (uLen == 0)
@@ -833,17 +828,17 @@ namespace serial
             switch (buf[4])
             {
                 case REP_OK:
-                    ShowMsg(buf[1], (byte)buf[4], 0x00);
+                    ShowMsg(buf[1], buf[4], 0x00);
                     send(Ack_Buf, 1);
 
                     break;
                 case REP_SN_INVALID:
-                    ShowMsg(buf[1], (byte)buf[4], 0x00);
+                    ShowMsg(buf[1], buf[4], 0x00);
                     send(Ack_Buf, 1);
 
                     break;
                 case REP_SN_ERR:
-                    ShowMsg(buf[1], (byte)buf[4], 0x00);
+                    ShowMsg(buf[1], buf[4], 0x00);
                     send(Ack_Buf, 1);
 
                     break;
@@ -859,7 +854,7 @@ namespace serial
             // this point and leaves DownloadTxt waiting.
             WriteSN_OK = true;
 
-            return result;
+            return 0;
         }
 
         public int MemoryCompare(byte[] b1, int b1offset, byte[] b2,
@@ -883,13 +878,11 @@ namespace serial
 
         public static int bytesToInt(byte[] src, int offset)
         {
-            int value;
             // The four bytes are assembled little-endian: src[offset] is the lowest byte.
-            value = (int)((src[offset] & 0xFF)
+            return (src[offset] & 0xFF)
                     | ((src[offset + 1] & 0xFF) << 8)
                     | ((src[offset + 2] & 0xFF) << 16)
-                    | ((src[offset + 3] & 0xFF) << 24));
-            return value;
+                    | ((src[offset + 3] & 0xFF) << 24);
         }
 
         private byte calcLrc(byte[] data, int offset, int length)
@@ -1023,7 +1016,7 @@ namespace serial
             byte[] recvbuf = new byte[5];
             recvbuf[0] = 0x00;
             ShowProgress(0x01, 0);
-            ShowMsg((byte)CMDSELF_HANDSHAKE, 0x01, 0x00);
+            ShowMsg(CMDSELF_HANDSHAKE, 0x01, 0x00);
             byte[] buf = new byte[2];
             m_bHandShake = true;
 
@@ -1065,7 +1058,7 @@ namespace serial
                 buf[0] = CMD_TRASHY;
                 send(buf, 1);
 
-                ShowMsg((byte)CMDSELF_HANDSHAKE, 0x02, 0x00);
+                ShowMsg(CMDSELF_HANDSHAKE, 0x02, 0x00);
 
                 m_bHandShake = false;
                 return 0;
@@ -1182,7 +1175,7 @@ namespace serial
 
             byte[] file_buf = new byte[8388608];
             byte[] send_buf = new byte[8192];
-            compress testc = new compress();
+            compress compressor = new compress();
             // Only the first 1 MiB of the 8 MiB buffer is cleared here. A new byte array is
             // already zero-filled.
             for (i = 0; i < 1048576; i++)
@@ -1211,7 +1204,7 @@ namespace serial
                 WriteExFlash_OK = false;
                 if (bCompress)
                 {
-                    send_buf = testc.encode(file_buf, iLoop * downloadlen, downloadlen);
+                    send_buf = compressor.encode(file_buf, iLoop * downloadlen, downloadlen);
                     iret = procotol_send(CMD_DOWNLOAD_MON, iLoop, send_buf, send_buf.Length);
                     if (iret == 0)
                     {
@@ -1256,7 +1249,7 @@ namespace serial
 
                 if (bCompress)
                 {
-                    send_buf = testc.encode(file_buf, iLoop * downloadlen, ilast);
+                    send_buf = compressor.encode(file_buf, iLoop * downloadlen, ilast);
                     iret = procotol_send(CMD_DOWNLOAD_MON, iLoop, send_buf, send_buf.Length);
                     if (iret == 0)
                     {
@@ -1305,7 +1298,6 @@ namespace serial
 
         private int WriteIntoIntFlash(int vos_length)
         {
-            int result = 0;
             WriteInFlash_OK = false;
             EraseInFlash_OK = false;
             // Fixed 9-byte frame: STX, command, length 0x0004, the image length as big-endian
@@ -1319,7 +1311,7 @@ namespace serial
             send_buf[5] = (byte)(vos_length >> 16);
             send_buf[6] = (byte)(vos_length >> 8);
             send_buf[7] = (byte)(vos_length);
-            send_buf[8] = (byte)(calcLrc(send_buf, 1, 7));
+            send_buf[8] = calcLrc(send_buf, 1, 7);
             send(send_buf, 9);
 
 
@@ -1340,7 +1332,7 @@ namespace serial
             {
                 ShowMsg(CMD_WRITE_TO_FLASH, 0x04, 0x00);
             }
-            return result;
+            return 0;
         }
 
         public int Download_SN(string path)
@@ -1364,7 +1356,7 @@ namespace serial
                     {
                         if (param.Key == value.ToString())
                         {
-                            checkedlistboxFileList.myindex = iindex;
+                            checkedlistboxFileList.highlightIndex = iindex;
                             checkedlistboxFileList.Invalidate();
                             break;
                         }
@@ -1420,53 +1412,53 @@ namespace serial
         private void DownloadThread()
         {
             int iret = 0;
-            DE iStage = DE.DownLoadInit;
-            while (!m_bShouldStop && iStage != DE.DownLoadExit)
+            DownLoadStage iStage = DownLoadStage.DownLoadInit;
+            while (!m_bShouldStop && iStage != DownLoadStage.DownLoadExit)
             {
                 switch (iStage)
                 {
-                    case DE.DownLoadInit:
+                    case DownLoadStage.DownLoadInit:
                         iret = SerialOpen();
                         if (iret == 0)
                         {
-                            iStage = DE.DownLoadShake;
+                            iStage = DownLoadStage.DownLoadShake;
                         }
                         else
                         {
-                            iStage = DE.DownLoadDone;
+                            iStage = DownLoadStage.DownLoadDone;
                         }
                         break;
-                    case DE.DownLoadShake:
+                    case DownLoadStage.DownLoadShake:
                         iret = DnHandShake();
                         if (iret == 0)
                         {
-                            iStage = DE.DownLoadRequest;
+                            iStage = DownLoadStage.DownLoadRequest;
                         }
                         else
                         {
-                            iStage = DE.DownLoadDone;
+                            iStage = DownLoadStage.DownLoadDone;
                         }
                         break;
                     // Success and failure both lead to Done, which closes the port.
-                    case DE.DownLoadRequest:
+                    case DownLoadStage.DownLoadRequest:
                         iret = DnLoadFile();
                         if (iret == 0)
                         {
-                            iStage = DE.DownLoadDone;
+                            iStage = DownLoadStage.DownLoadDone;
                         }
                         else
                         {
-                            iStage = DE.DownLoadDone;
+                            iStage = DownLoadStage.DownLoadDone;
                         }
                         break;
-                    case DE.DownLoadDone:
+                    case DownLoadStage.DownLoadDone:
                         SerialClose();
-                        iStage = DE.DownLoadExit;
+                        iStage = DownLoadStage.DownLoadExit;
                         break;
                 }
             }
 
-            checkedlistboxFileList.myindex = -1;
+            checkedlistboxFileList.highlightIndex = -1;
             checkedlistboxFileList.Invalidate();
 
             return;
@@ -1515,9 +1507,6 @@ namespace serial
                 string value = checkedlistboxFileList.Items[index].ToString();
 
                 checkedlistboxFileList.Items.RemoveAt(index);
-                char[] urlSplit = { ' ' };
-                string[] s = value.Split(urlSplit);
-
                 // dic is keyed by the displayed file name, so removing the item text keeps it in
                 // sync with the list.
                 dic.Remove(value);
@@ -1529,7 +1518,6 @@ namespace serial
         {
             if (e.Button == MouseButtons.Left)
             {
-                Point point = e.Location;
                 int count = checkedlistboxFileList.Items.Count;
                 int i = 0;
 
@@ -1538,8 +1526,6 @@ namespace serial
                 for (i = 0; i < count; i++)
                 {
                     string value = checkedlistboxFileList.Items[0].ToString();
-                    char[] urlSplit = { ' ' };
-                    string[] s = value.Split(urlSplit);
                     dic.Remove(value);
                     checkedlistboxFileList.Items.RemoveAt(0);
                 }

@@ -11,21 +11,21 @@ namespace serial
         /// <summary>
         /// -1 matches no item, so nothing is highlighted until set.
         /// </summary>
-        public int myindex = -1;
+        public int highlightIndex = -1;
 
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             // Rebuilds the event args with swapped colours so the base CheckedListBox still draws
             // the checkbox and text; only the matching index gets blue-on-light-green.
-            DrawItemEventArgs j = new DrawItemEventArgs(e.Graphics
+            DrawItemEventArgs highlighted = new DrawItemEventArgs(e.Graphics
             , e.Font
-            , new Rectangle(e.Bounds.Location, e.Bounds.Size)
+            , e.Bounds
             , e.Index
             , e.State
-            , myindex == e.Index? Color.Blue : e.ForeColor
-            , myindex == e.Index? Color.LightGreen : SystemColors.Window);
+            , highlightIndex == e.Index? Color.Blue : e.ForeColor
+            , highlightIndex == e.Index? Color.LightGreen : SystemColors.Window);
 
-            base.OnDrawItem(j);
+            base.OnDrawItem(highlighted);
         }
 
 
