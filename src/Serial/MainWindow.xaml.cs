@@ -176,7 +176,7 @@ using Microsoft.Shell;
             // The combo item text must contain ':' followed by the number. Otherwise indexing [1]
             // or int.Parse throws, and nothing here catches that.
             string[] splitArry = cbComSpeed.SelectedItem.ToString().Split(new char[] { ':' });
-            serial.BaudRate = int.Parse(splitArry[1].ToString().Trim());
+            serial.BaudRate = int.Parse(splitArry[1].Trim());
             // At 8000000 or 1000000 baud the module takes bare shell commands, with no AT prefix.
             // At any other speed, every command gets the "AT*ICT*SHELL=" prefix.
             if ( serial.BaudRate == 8000000 | serial.BaudRate == 1000000 )
@@ -466,19 +466,19 @@ using Microsoft.Shell;
                                Char[] charDelimAll = { ' ', ',', '\t', '\n', ':', '\r','=','?'};    // 구분자 역할을하는 Char 배열
                                String[] splitArryAll = SumResvData.Split(charDelimAll,StringSplitOptions.RemoveEmptyEntries);   //데이터를 구분자를 통해 잘라 배열에 넣음
                                ArraryCount = 0;
-                               String Str1 = "*ICT*SHELL";
-                               String Str2 = "*ICT*SHELL_IND" ;
+                               String ShellHeader = "*ICT*SHELL";
+                               String ShellIndHeader = "*ICT*SHELL_IND" ;
                                // Counter works as a skip count. After "*ICT*SHELL" the next 3
                                // tokens are dropped, and after "*ICT*SHELL_IND" the next 1 token
                                // is dropped. Every other token is copied into ArraryPar in order.
                                int Counter = 0 ;
                                foreach (String item1 in splitArryAll)
                                {
-                                    if (Counter == 0 && item1.Equals(Str1))
+                                    if (Counter == 0 && item1.Equals(ShellHeader))
                                     {
                                         Counter = 3 ;
                                     }
-                                    else if (Counter == 0 && item1.Equals(Str2))
+                                    else if (Counter == 0 && item1.Equals(ShellIndHeader))
                                     {
                                         Counter = 1 ;
                                     }
@@ -546,8 +546,7 @@ using Microsoft.Shell;
                         // in table order.
                         if (PowerControl_5G.count < DefaultDigitalGain.Length)
                         {
-                            String TEMP = DefaultDigitalGain[PowerControl_5G.count];
-                            CalibrationInit = ATHEADER + TEMP ;
+                            CalibrationInit = ATHEADER + DefaultDigitalGain[PowerControl_5G.count] ;
                             // Characters are written one by one rather than as a single string.
                             for(int i = 0 ;  i < CalibrationInit.Length ; i++)
                             {
@@ -609,8 +608,7 @@ using Microsoft.Shell;
                         
                         if (PowerControl_2G.count < TG_DefaultDigitalGain.Length)
                         {
-                            String TEMP = TG_DefaultDigitalGain[PowerControl_2G.count];
-                            CalibrationInit = ATHEADER + TEMP ;
+                            CalibrationInit = ATHEADER + TG_DefaultDigitalGain[PowerControl_2G.count] ;
                             for(int i = 0 ;  i < CalibrationInit.Length ; i++)
                             {
                                 serial.Write( CalibrationInit[i].ToString() );

@@ -37,7 +37,7 @@ namespace Serial
             SaveValue += Value;
             // Math.Round here rounds halves to even. Convert.ToInt32 throws OverflowException on
             // NaN or an out-of-range result, and nothing in this method catches it.
-            TargetValue = Convert.ToInt32(Math.Round(Math.Pow(10, (double)SaveValue / 20) * 64));
+            TargetValue = Convert.ToInt32(Math.Round(Math.Pow(10, SaveValue / 20) * 64));
             string stringHex = string.Empty;
             int intHex;
             // This is the text that goes into the AT command, so its format ("X": upper case, no
@@ -129,7 +129,7 @@ namespace Serial
         private bool CheckValue(TextBox box)
         {
             double value;
-            if (double.TryParse(box.Text.ToString().Trim(), out value))
+            if (double.TryParse(box.Text.Trim(), out value))
                 return true;
             POPMessage("Check Value [" + box.Name + " is not a number]!!");
             return false;
@@ -149,7 +149,7 @@ namespace Serial
             {
                 // CheckValue has already refused empty or non-numeric text with a message, so a
                 // bad entry skips only its own rate and the rates after it are still sent.
-                double GetValue = double.Parse(FG_MCS0_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS0_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 0);
                 // Each rate overwrites the status strip, so after several rates only the last
                 // command shows.
@@ -158,49 +158,49 @@ namespace Serial
             //MCS1
             if (FG_MCS1_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS1_V))
             {
-                double GetValue = double.Parse(FG_MCS1_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS1_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 1);
                 PowerControl_Print(ProcessValue, 1);
             }
             //MCS2
             if (FG_MCS2_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS2_V))
             {
-                double GetValue = double.Parse(FG_MCS2_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS2_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 2);
                 PowerControl_Print(ProcessValue, 2);
             }
             //MCS3
             if (FG_MCS3_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS3_V))
             {
-                double GetValue = double.Parse(FG_MCS3_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS3_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 3);
                 PowerControl_Print(ProcessValue, 3);
             }
             //MCS4
             if (FG_MCS4_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS4_V))
             {
-                double GetValue = double.Parse(FG_MCS4_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS4_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 4);
                 PowerControl_Print(ProcessValue, 4);
             }
             //MCS5
             if (FG_MCS5_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS5_V))
             {
-                double GetValue = double.Parse(FG_MCS5_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS5_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 5);
                 PowerControl_Print(ProcessValue, 5);
             }
             //MCS6
             if (FG_MCS6_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS6_V))
             {
-                double GetValue = double.Parse(FG_MCS6_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS6_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 6);
                 PowerControl_Print(ProcessValue, 6);
             }
             //MCS7
             if (FG_MCS7_CheckBox.IsChecked == true && NA_Toggle == 0 && CheckValue(FG_MCS7_V))
             {
-                double GetValue = double.Parse(FG_MCS7_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_MCS7_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 7);
                 PowerControl_Print(ProcessValue, 7);
             }
@@ -212,56 +212,56 @@ namespace Serial
                 // Index 8 starts the second block of the SettDigitalGain, SettDigitalGainMAXMIN
                 // and PowerControl_5G arrays. The rates run from 54 down to 6 Mbps as the index
                 // goes up.
-                double GetValue = double.Parse(FG_54Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_54Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 8);
                 PowerControl_Print(ProcessValue, 8);
             }
             //48Mbps
             if (FG_48Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_48Mbps_V))
             {
-                double GetValue = double.Parse(FG_48Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_48Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 9);
                 PowerControl_Print(ProcessValue, 9);
             }
             //36Mbps
             if (FG_36Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_36Mbps_V))
             {
-                double GetValue = double.Parse(FG_36Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_36Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 10);
                 PowerControl_Print(ProcessValue, 10);
             }
             //24Mbps
             if (FG_24Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_24Mbps_V))
             {
-                double GetValue = double.Parse(FG_24Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_24Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 11);
                 PowerControl_Print(ProcessValue, 11);
             }
             //18Mbps
             if (FG_18Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_18Mbps_V))
             {
-                double GetValue = double.Parse(FG_18Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_18Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 12);
                 PowerControl_Print(ProcessValue, 12);
             }
             //12Mbps
             if (FG_12Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_12Mbps_V))
             {
-                double GetValue = double.Parse(FG_12Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_12Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 13);
                 PowerControl_Print(ProcessValue, 13);
             }
             //9Mbps
             if (FG_9Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_9Mbps_V))
             {
-                double GetValue = double.Parse(FG_9Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_9Mbps_V.Text.Trim());
                 string ProcessValue = PowerControl_Cal(GetValue, 14);
                 PowerControl_Print(ProcessValue, 14);
             }
             //6Mbps
             if (FG_6Mbps_CheckBox.IsChecked == true && NA_Toggle == 1 && CheckValue(FG_6Mbps_V))
             {
-                double GetValue = double.Parse(FG_6Mbps_V.Text.ToString().Trim());
+                double GetValue = double.Parse(FG_6Mbps_V.Text.Trim());
                 // Index 15 is the last slot these arrays must hold.
                 string ProcessValue = PowerControl_Cal(GetValue, 15);
                 PowerControl_Print(ProcessValue, 15);
@@ -295,7 +295,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS0_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS0_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[0] / 64);
@@ -316,14 +316,14 @@ namespace Serial
                         // The gain is computed from the reference plus the total dB offset, not
                         // from the previous gain, so rounding errors do not build up from tick to
                         // tick.
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS0_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS0_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[0] / 64);
@@ -336,7 +336,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     // Rounding is half to even. A NaN result, from a negative DefaultValue, makes
@@ -432,7 +432,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS1_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS1_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[1] / 64);
@@ -444,14 +444,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS1_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS1_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[1] / 64);
@@ -461,7 +461,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     // Convert.ToInt32 throws on NaN or overflow, and the catch below turns that
@@ -545,7 +545,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS2_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS2_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[2] / 64);
@@ -557,14 +557,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS2_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS2_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[2] / 64);
@@ -574,7 +574,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     TargetValue = Convert.ToInt32(Math.Round(DoubleValue));
@@ -655,7 +655,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS3_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS3_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[3] / 64);
@@ -666,14 +666,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS3_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS3_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[3] / 64);
@@ -683,7 +683,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     TargetValue = Convert.ToInt32(Math.Round(DoubleValue));
@@ -763,7 +763,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS4_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS4_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[4] / 64);
@@ -774,14 +774,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS4_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS4_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[4] / 64);
@@ -791,7 +791,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     TargetValue = Convert.ToInt32(Math.Round(DoubleValue));
@@ -871,7 +871,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS5_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS5_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[5] / 64);
@@ -882,14 +882,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS5_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS5_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[5] / 64);
@@ -900,7 +900,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     TargetValue = Convert.ToInt32(Math.Round(DoubleValue));
@@ -979,7 +979,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS6_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS6_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[6] / 64);
@@ -990,14 +990,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS6_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS6_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[6] / 64);
@@ -1007,7 +1007,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     TargetValue = Convert.ToInt32(Math.Round(DoubleValue));
@@ -1088,7 +1088,7 @@ namespace Serial
                     if (e.NewValue > e.OldValue)
                     {
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS7_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS7_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[7] / 64);
@@ -1099,14 +1099,14 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     else
                     {
                         //리모트.디스플레이.수정왼쪽3.파워콘트롤.POWERCONTROL_MCS0 파워콘트롤 및 해당값 변경시 계산과 전송이 이루어지도록 함
                         //현재 Text에 있는 Data 가져오기
-                        double Value = double.Parse(FG_MCS7_V.Text.ToString().Trim());
+                        double Value = double.Parse(FG_MCS7_V.Text.Trim());
 
                         //잘못손대면바로바로변경위한코드 - Default,Setting비율에 따라서 작아지는것보다 커지도록
                         SaveValue = Math.Log10((double)PowerControl_5G.DefaultValue[7] / 64);
@@ -1116,7 +1116,7 @@ namespace Serial
 
                         //Value에서 1을몇번클릭하던간에1만증가해야하니까 SaveValue에 Value만 추가해서 계산하도록
                         SaveValue += Value;
-                        DoubleValue = Math.Pow(10, (double)SaveValue / 20);
+                        DoubleValue = Math.Pow(10, SaveValue / 20);
                         DoubleValue *= 64;
                     }
                     TargetValue = Convert.ToInt32(Math.Round(DoubleValue));
@@ -1187,18 +1187,18 @@ namespace Serial
             // the second one replaces the first.
             string tempdate = System.DateTime.Now.ToString("yyyy_MMM_dd_HH_mm_ss");
 
-            string address = string.Empty;
+            string SaveSettingValue = string.Empty;
             // FG_MCS and the PowerControl_5G arrays must each hold at least 8 entries.
             for (int index = 0; index < 8; index++)
             {
                 // A settingdB entry that was never set is concatenated as empty text. Each line
                 // ends with a comma and a bare LF.
-                address = address + FG_MCS[index] + " : DV : " + PowerControl_5G.DefaultValue[index].ToString() + ", SV : " + PowerControl_5G.SettingValue[index].ToString() + ", SD : " + PowerControl_5G.settingdB[index] + ",";
-                address += "\n";
+                SaveSettingValue = SaveSettingValue + FG_MCS[index] + " : DV : " + PowerControl_5G.DefaultValue[index].ToString() + ", SV : " + PowerControl_5G.SettingValue[index].ToString() + ", SD : " + PowerControl_5G.settingdB[index] + ",";
+                SaveSettingValue += "\n";
             }
             // The name has no extension and is relative, so the file lands in the process's
             // current directory. WriteAllText replaces any file that already has that name.
-            System.IO.File.WriteAllText("[5G]_11N_SettingValue " + tempdate, address);
+            System.IO.File.WriteAllText("[5G]_11N_SettingValue " + tempdate, SaveSettingValue);
         }
 
     }

@@ -37,7 +37,7 @@ namespace Serial {
                 if (e.NewValue > e.OldValue) {
                     // Double.Parse uses the current culture. Text that does not parse throws, and
                     // the catch below reports it on the status strip.
-                    oldrxgain_gdBTarget = Double.Parse(FG_54Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_54Mbps_V.Text.Trim());
                     // The baseline register value is turned into dB relative to 64. A register
                     // value of 64 is 0 dB.
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[8] / 64.0);
@@ -55,7 +55,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_54Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_54Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[8] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -133,7 +133,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_48Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_48Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[9] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -143,7 +143,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_48Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_48Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[9] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -202,7 +202,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_36Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_36Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[10] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -212,7 +212,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_36Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_36Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[10] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -271,7 +271,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_24Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_24Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[11] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -281,7 +281,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_24Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_24Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[11] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -340,7 +340,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_18Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_18Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[12] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -350,7 +350,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_18Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_18Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[12] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -410,7 +410,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_12Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_12Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[13] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -420,7 +420,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_12Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_12Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[13] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -479,7 +479,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_9Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_9Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[14] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -489,7 +489,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_9Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_9Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[14] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;
@@ -548,7 +548,7 @@ namespace Serial {
                 int iDec = 0;
                 double oldrxgain_gdBTarget;
                 if (e.NewValue > e.OldValue) {
-                    oldrxgain_gdBTarget = Double.Parse(FG_6Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_6Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[15] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget -= 0.1;
@@ -558,7 +558,7 @@ namespace Serial {
                     dBgainTarget *= 64.0;
                 }
                 else {
-                    oldrxgain_gdBTarget = Double.Parse(FG_6Mbps_V.Text.ToString().Trim());
+                    oldrxgain_gdBTarget = Double.Parse(FG_6Mbps_V.Text.Trim());
                     dBvalueTarget = Math.Log10(PowerControl_5G.DefaultValue[15] / 64.0);
                     dBvalueTarget *= 20;
                     oldrxgain_gdBTarget += 0.1;

@@ -38,7 +38,7 @@ namespace Serial
                 // Empty or non-numeric text is refused with a message before double.Parse, which
                 // follows the current culture's decimal separator.
                 if (!CheckValue(FG_18Mbps_V)) return;
-                double power18 = double.Parse(FG_18Mbps_V.Text.ToString().Trim());
+                double power18 = double.Parse(FG_18Mbps_V.Text.Trim());
                 string power = PowerControl_Cal(power18, 12);
                 PowerControl_Print(power, 12);
              }
@@ -55,7 +55,7 @@ namespace Serial
                 }
 
                 if (!CheckValue(FG_12Mbps_V)) return;
-                double power12 = double.Parse(FG_12Mbps_V.Text.ToString().Trim());
+                double power12 = double.Parse(FG_12Mbps_V.Text.Trim());
                 string power = PowerControl_Cal(power12, 13);
                 PowerControl_Print(power, 13);
             }
@@ -73,7 +73,7 @@ namespace Serial
                 }
 
                 if (!CheckValue(FG_9Mbps_V)) return;
-                double power9 = double.Parse(FG_9Mbps_V.Text.ToString().Trim());
+                double power9 = double.Parse(FG_9Mbps_V.Text.Trim());
                 string power = PowerControl_Cal(power9, 14);
                 PowerControl_Print(power, 14);
             }
@@ -90,7 +90,7 @@ namespace Serial
                     return;
                 }
                 if (!CheckValue(FG_6Mbps_V)) return;
-                double power6 = double.Parse(FG_6Mbps_V.Text.ToString().Trim());
+                double power6 = double.Parse(FG_6Mbps_V.Text.Trim());
                 string power = PowerControl_Cal(power6, 15);
                 PowerControl_Print(power, 15);
             }

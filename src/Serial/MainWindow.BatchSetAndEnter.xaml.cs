@@ -49,7 +49,7 @@ namespace Serial
             {
                 // CheckValue has already refused empty or non-numeric text with a message, so a bad
                 // box skips only its own row and the rows after it are still sent.
-                double value = double.Parse(TG_MCS7_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS7_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 0);
 
 
@@ -58,7 +58,7 @@ namespace Serial
 
             if (TG_MCS6_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS6_V))
             {
-                double value = double.Parse(TG_MCS6_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS6_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 1);
 
                 TG_PowerControl_Print(set, 1);
@@ -66,7 +66,7 @@ namespace Serial
 
             if (TG_MCS5_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS5_V))
             {
-                double value = double.Parse(TG_MCS5_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS5_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 2);
 
 
@@ -75,7 +75,7 @@ namespace Serial
 
             if (TG_MCS4_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS4_V))
             {
-                double value = double.Parse(TG_MCS4_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS4_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 3);
 
                 TG_PowerControl_Print(set, 3);
@@ -83,7 +83,7 @@ namespace Serial
 
             if (TG_MCS3_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS3_V))
             {
-                double value = double.Parse(TG_MCS3_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS3_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 4);
 
                 TG_PowerControl_Print(set, 4);
@@ -91,7 +91,7 @@ namespace Serial
 
             if (TG_MCS2_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS2_V))
             {
-                double value = double.Parse(TG_MCS2_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS2_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 5);
 
 
@@ -100,7 +100,7 @@ namespace Serial
 
             if (TG_MCS1_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS1_V))
             {
-                double value = double.Parse(TG_MCS1_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS1_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 6);
 
 
@@ -108,7 +108,7 @@ namespace Serial
             }
             if (TG_MCS0_CheckBox.IsChecked == true && TG_NGB_Toggle == 0 && CheckValue(TG_MCS0_V))
             {
-                double value = double.Parse(TG_MCS0_V.Text.ToString().Trim());
+                double value = double.Parse(TG_MCS0_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 7);
 
 
@@ -119,7 +119,7 @@ namespace Serial
 
             if (TG_54Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_54Mbps_V))
             {
-                double value = double.Parse(TG_54Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_54Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 8);
 
 
@@ -128,7 +128,7 @@ namespace Serial
 
             if (TG_48Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_48Mbps_V))
             {
-                double value = double.Parse(TG_48Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_48Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 9);
 
 
@@ -137,14 +137,14 @@ namespace Serial
 
             if (TG_36Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_36Mbps_V))
             {
-                double value = double.Parse(TG_36Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_36Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 10);
 
                 TG_PowerControl_Print(set, 10);
             }
             if (TG_24Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_24Mbps_V))
             {
-                double value = double.Parse(TG_24Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_24Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 11);
 
 
@@ -153,7 +153,7 @@ namespace Serial
 
             if (TG_18Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_18Mbps_V))
             {
-                double value = double.Parse(TG_18Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_18Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 12);
 
                 TG_PowerControl_Print(set, 12);
@@ -161,7 +161,7 @@ namespace Serial
 
             if (TG_12Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_12Mbps_V))
             {
-                double value = double.Parse(TG_12Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_12Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 13);
 
 
@@ -170,7 +170,7 @@ namespace Serial
 
             if (TG_9Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_9Mbps_V))
             {
-                double value = double.Parse(TG_9Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_9Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 14);
 
 
@@ -179,7 +179,7 @@ namespace Serial
 
              if (TG_6Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 1 && CheckValue(TG_6Mbps_V))
             {
-                double value = double.Parse(TG_6Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_6Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 15);
 
                 TG_PowerControl_Print(set, 15);
@@ -189,7 +189,7 @@ namespace Serial
 
               if (TG_11Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_11Mbps_V))
             {
-                double value = double.Parse(TG_11Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_11Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 16);
 
 
@@ -198,7 +198,7 @@ namespace Serial
 
             if (TG_5_5Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_5_5Mbps_V))
             {
-                double value = double.Parse(TG_5_5Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_5_5Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 17);
 
 
@@ -207,7 +207,7 @@ namespace Serial
 
              if (TG_2Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_2Mbps_V))
             {
-                double value = double.Parse(TG_2Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_2Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 18);
 
 
@@ -216,7 +216,7 @@ namespace Serial
 
             if (TG_1Mbps_CheckBox.IsChecked == true && TG_NGB_Toggle == 2 && CheckValue(TG_1Mbps_V))
             {
-                double value = double.Parse(TG_1Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(TG_1Mbps_V.Text.Trim());
                 string set = TG_PowerControl_Cal(value, 19);
 
                 TG_PowerControl_Print(set, 19);
@@ -563,7 +563,7 @@ namespace Serial
 
                     // As in the batch send, empty or non-numeric text is refused with a message.
                     if (!CheckValue(TG_MCS7_V)) return;
-                    double value = double.Parse(TG_MCS7_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS7_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 0);
 
 
@@ -585,7 +585,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS6_V)) return;
-                    double value = double.Parse(TG_MCS6_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS6_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 1);
 
 
@@ -606,7 +606,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS5_V)) return;
-                    double value = double.Parse(TG_MCS5_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS5_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 2);
 
 
@@ -627,7 +627,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS4_V)) return;
-                    double value = double.Parse(TG_MCS4_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS4_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 3);
 
 
@@ -648,7 +648,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS3_V)) return;
-                    double value = double.Parse(TG_MCS3_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS3_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 4);
 
 
@@ -669,7 +669,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS2_V)) return;
-                    double value = double.Parse(TG_MCS2_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS2_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 5);
 
 
@@ -690,7 +690,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS1_V)) return;
-                    double value = double.Parse(TG_MCS1_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS1_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 6);
 
 
@@ -711,7 +711,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_MCS0_V)) return;
-                    double value = double.Parse(TG_MCS0_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_MCS0_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 7);
 
 
@@ -738,7 +738,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_54Mbps_V)) return;
-                    double value = double.Parse(TG_54Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_54Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 8);
 
 
@@ -759,7 +759,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_48Mbps_V)) return;
-                    double value = double.Parse(TG_48Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_48Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 9);
 
 
@@ -780,7 +780,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_36Mbps_V)) return;
-                    double value = double.Parse(TG_36Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_36Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 10);
 
 
@@ -801,7 +801,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_24Mbps_V)) return;
-                    double value = double.Parse(TG_24Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_24Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 11);
 
 
@@ -822,7 +822,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_18Mbps_V)) return;
-                    double value = double.Parse(TG_18Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_18Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 12);
 
 
@@ -843,7 +843,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_12Mbps_V)) return;
-                    double value = double.Parse(TG_12Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_12Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 13);
 
 
@@ -864,7 +864,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_9Mbps_V)) return;
-                    double value = double.Parse(TG_9Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_9Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 14);
 
 
@@ -885,7 +885,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_6Mbps_V)) return;
-                    double value = double.Parse(TG_6Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_6Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 15);
 
 
@@ -914,7 +914,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_11Mbps_V)) return;
-                    double value = double.Parse(TG_11Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_11Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 16);
 
 
@@ -935,7 +935,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_5_5Mbps_V)) return;
-                    double value = double.Parse(TG_5_5Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_5_5Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 17);
 
 
@@ -956,7 +956,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_2Mbps_V)) return;
-                    double value = double.Parse(TG_2Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_2Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 18);
 
 
@@ -976,7 +976,7 @@ namespace Serial
 
 
                     if (!CheckValue(TG_1Mbps_V)) return;
-                    double value = double.Parse(TG_1Mbps_V.Text.ToString().Trim());
+                    double value = double.Parse(TG_1Mbps_V.Text.Trim());
                     string set = TG_PowerControl_Cal(value, 19);
 
 
@@ -1012,7 +1012,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS0_V)) return;
-                double value = double.Parse(FG_MCS0_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS0_V.Text.Trim());
                 string set = PowerControl_Cal(value, 0);
 
 
@@ -1034,7 +1034,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS1_V)) return;
-                double value = double.Parse(FG_MCS1_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS1_V.Text.Trim());
                 string set = PowerControl_Cal(value, 1);
 
 
@@ -1055,7 +1055,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS2_V)) return;
-                double value = double.Parse(FG_MCS2_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS2_V.Text.Trim());
                 string set = PowerControl_Cal(value, 2);
 
 
@@ -1076,7 +1076,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS3_V)) return;
-                double value = double.Parse(FG_MCS3_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS3_V.Text.Trim());
                 string set = PowerControl_Cal(value, 3);
 
 
@@ -1097,7 +1097,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS4_V)) return;
-                double value = double.Parse(FG_MCS4_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS4_V.Text.Trim());
                 string set = PowerControl_Cal(value, 4);
 
 
@@ -1118,7 +1118,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS5_V)) return;
-                double value = double.Parse(FG_MCS5_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS5_V.Text.Trim());
                 string set = PowerControl_Cal(value, 5);
 
 
@@ -1139,7 +1139,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS6_V)) return;
-                double value = double.Parse(FG_MCS6_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS6_V.Text.Trim());
                 string set = PowerControl_Cal(value, 6);
 
 
@@ -1160,7 +1160,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_MCS7_V)) return;
-                double value = double.Parse(FG_MCS7_V.Text.ToString().Trim());
+                double value = double.Parse(FG_MCS7_V.Text.Trim());
                 string set = PowerControl_Cal(value, 7);
 
 
@@ -1187,7 +1187,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_54Mbps_V)) return;
-                double value = double.Parse(FG_54Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(FG_54Mbps_V.Text.Trim());
                 string set = PowerControl_Cal(value, 8);
 
 
@@ -1208,7 +1208,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_48Mbps_V)) return;
-                double value = double.Parse(FG_48Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(FG_48Mbps_V.Text.Trim());
                 string set = PowerControl_Cal(value, 9);
 
 
@@ -1229,7 +1229,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_36Mbps_V)) return;
-                double value = double.Parse(FG_36Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(FG_36Mbps_V.Text.Trim());
                 string set = PowerControl_Cal(value, 10);
 
 
@@ -1250,7 +1250,7 @@ namespace Serial
 
 
                 if (!CheckValue(FG_24Mbps_V)) return;
-                double value = double.Parse(FG_24Mbps_V.Text.ToString().Trim());
+                double value = double.Parse(FG_24Mbps_V.Text.Trim());
                 string set = PowerControl_Cal(value, 11);
 
 

@@ -19,11 +19,10 @@ namespace Serial
         {
             try
             {
-                string Sz = TG_DefaultDigitalGain[0];
                 // The start command is the AT header followed by the first default digital gain
                 // entry. It is rebuilt on every click, so a change to either part takes effect on
                 // the next send.
-                this.CalibrationInit = this.ATHEADER + Sz;
+                this.CalibrationInit = this.ATHEADER + this.TG_DefaultDigitalGain[0];
                 // Before the command is sent, the count, the save counter and the collected reply
                 // string are all reset, so replies to this start command are not mixed with data
                 // from an earlier run.
@@ -37,8 +36,7 @@ namespace Serial
                 {
                     // The red background and "Send Command" label mark that the command has been
                     // written to the port.
-                    System.Windows.Media.Color THEME_COLOR = System.Windows.Media.Colors.Red;
-                    this.CommChk.Background = new SolidColorBrush(THEME_COLOR);
+                    this.CommChk.Background = new SolidColorBrush(System.Windows.Media.Colors.Red);
                     this.CommChk.Content = "Send Command";
                     // The command is written one character at a time, each as its own string,
                     // followed by a separate CR and LF. The device therefore receives
@@ -115,7 +113,7 @@ namespace Serial
                             // field, so the text box holds the state between steps. If the text is
                             // empty or is not a number in the current culture, double.Parse throws
                             // and the catch block only shows "MCS7 Error" in the status bar.
-                            double changeValue = double.Parse(this.TG_MCS7_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS7_V.Text.Trim());
                             // Repeated 0.1 steps in double can leave binary rounding residue. For
                             // example, 0.1 + 0.2 gives 0.30000000000000004, and ToString shows
                             // that residue in the text box, where the next parse reads it back.
@@ -132,7 +130,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS7_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS7_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS7_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -166,7 +164,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS6_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS6_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS6_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -174,7 +172,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS6_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS6_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS6_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -207,7 +205,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS5_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS5_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS5_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -215,7 +213,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS5_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS5_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS5_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -249,7 +247,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS4_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS4_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS4_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -257,7 +255,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS4_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS4_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS4_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -291,7 +289,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS3_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS3_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS3_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -299,7 +297,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS3_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS3_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS3_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -333,7 +331,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS2_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS2_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS2_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -341,7 +339,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS2_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS2_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS2_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -375,7 +373,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS1_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS1_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS1_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -383,7 +381,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS1_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS1_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS1_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -418,7 +416,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_MCS0_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS0_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_MCS0_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -426,7 +424,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_MCS0_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_MCS0_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_MCS0_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -460,7 +458,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_54Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_54Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_54Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -468,7 +466,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_54Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_54Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_54Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -502,7 +500,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_48Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_48Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_48Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -510,7 +508,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_48Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_48Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_48Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -544,7 +542,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_36Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_36Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_36Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -552,7 +550,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_36Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_36Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_36Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -586,7 +584,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_24Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_24Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_24Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -594,7 +592,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_24Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_24Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_24Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -628,7 +626,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_18Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_18Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_18Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -636,7 +634,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_18Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_18Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_18Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -670,7 +668,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_12Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_12Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_12Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -678,7 +676,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_12Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_12Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_12Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -712,7 +710,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_9Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_9Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_9Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -720,7 +718,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_9Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_9Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_9Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -754,7 +752,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_6Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_6Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_6Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -762,7 +760,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_6Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_6Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_6Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -796,7 +794,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_11Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_11Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_11Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -804,7 +802,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_11Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_11Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_11Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -838,7 +836,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_5_5Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_5_5Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_5_5Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -846,7 +844,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_5_5Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_5_5Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_5_5Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -880,7 +878,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_2Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_2Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_2Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -888,7 +886,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_2Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_2Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_2Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -922,7 +920,7 @@ namespace Serial
                     {
                         if (e.NewValue > e.OldValue)
                         {
-                            double changeValue = double.Parse(this.TG_1Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_1Mbps_V.Text.Trim());
                             changeValue -= 0.1;
                             this.TG_1Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
@@ -930,7 +928,7 @@ namespace Serial
                         }
                         else
                         {
-                            double changeValue = double.Parse(this.TG_1Mbps_V.Text.ToString().Trim());
+                            double changeValue = double.Parse(this.TG_1Mbps_V.Text.Trim());
                             changeValue += 0.1;
                             this.TG_1Mbps_V.Text = changeValue.ToString();
                             String PowerControl_CalMessage = this.TG_PowerControl_Cal(changeValue, index);
